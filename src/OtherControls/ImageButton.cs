@@ -47,8 +47,7 @@ namespace SYVELIN.OtherControls {
     public Colores ColorButton {
       get { return colorButton; }
       // color1 and color2 fill the outer gradient and color3 and color4 the inner one. color4 also
-      // colours the outline and the disabled fill. A value with no case keeps the previous
-      // colours.
+      // colours the outline and the disabled fill.
       set {
         colorButton = value;
         switch(colorButton) {
@@ -94,6 +93,12 @@ namespace SYVELIN.OtherControls {
             color3 = Color.FromArgb(255, 255, 255);
             color4 = Color.FromArgb(196, 195, 195);
             break;
+          case Colores.GREEN_YELOW:
+            color1 = Color.FromArgb(107, 142, 35);
+            color2 = Color.FromArgb(154, 205, 50);
+            color3 = Color.FromArgb(156, 207, 52);
+            color4 = Color.FromArgb(105, 140, 33);
+            break;
         }
         // A new pen is made on every set, so the outline follows the current color4.
         pLinea = new Pen(color4, 1);
@@ -103,13 +108,11 @@ namespace SYVELIN.OtherControls {
 
     public bool Selectable {
       get { return selectable; }
-      // Only false changes the control style; setting true just stores the value.
+      // The value is applied to the control style, so CanSelect follows it both ways.
       set {
         selectable = value;
-        if(!selectable) {
-          this.SetStyle(ControlStyles.Selectable, false);
-          this.UpdateStyles();
-        }
+        this.SetStyle(ControlStyles.Selectable, selectable);
+        this.UpdateStyles();
       }
     }
 
@@ -139,7 +142,7 @@ namespace SYVELIN.OtherControls {
       FlatAppearance.MouseDownBackColor = Color.Transparent;
       FlatAppearance.MouseOverBackColor = Color.Transparent;
       Cursor = Cursors.Hand;
-      selectable = false;
+      Selectable = false;
       // This is set last so the colours and the outline pen exist before the first paint.
       ColorButton = Colores.GRAY;
     }
