@@ -155,8 +155,15 @@ namespace SYVELIN
             XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<DalbebexScaleClass>));
 
             TextReader reader = new StreamReader(path);
-            lstScales = (List<DalbebexScaleClass>)serializer.Deserialize(reader);
-            reader.Close();
+            // The reader is closed even when the file cannot be read, so it is not left locked.
+            try
+            {
+                lstScales = (List<DalbebexScaleClass>)serializer.Deserialize(reader);
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
 

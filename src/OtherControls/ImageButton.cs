@@ -37,6 +37,11 @@ namespace SYVELIN.OtherControls {
     protected override void Dispose(bool disposing) {
       if(disposing && (components != null))
         components.Dispose();
+      // Disposing the hidden parent also disposes the helper button inside it.
+      if(disposing && (imageButton != null))
+        imageButton.Parent.Dispose();
+      if(disposing && (pLinea != null))
+        pLinea.Dispose();
       base.Dispose(disposing);
     }
 
@@ -100,7 +105,10 @@ namespace SYVELIN.OtherControls {
             color4 = Color.FromArgb(105, 140, 33);
             break;
         }
-        // A new pen is made on every set, so the outline follows the current color4.
+        // A new pen is made on every set, so the outline follows the current color4; the old one
+        // is released.
+        if(pLinea != null)
+          pLinea.Dispose();
         pLinea = new Pen(color4, 1);
         this.Invalidate();
       }
@@ -177,6 +185,7 @@ namespace SYVELIN.OtherControls {
           Matrix m = new Matrix();
           m.RotateAt(180, new PointF(rLinea.Width / 2, rLinea.Height / 2));
           pevent.Graphics.Transform = m;
+          m.Dispose();
         }
         if(this.Enabled) {
           int radio = 8;
@@ -188,20 +197,27 @@ namespace SYVELIN.OtherControls {
           // An angle of 270 runs the gradient upward, with color1 at the bottom and color2 at the
           // top.
           Brush b = new LinearGradientBrush(r1, color1, color2, 270);
-          pevent.Graphics.FillPath(b, GetPath(rLinea, radio));
+          using(GraphicsPath p = GetPath(rLinea, radio))
+            pevent.Graphics.FillPath(b, p);
+          b.Dispose();
           // The inner face is inset 4 pixels on each side, plus one more at the bottom. On 100x30
           // that gives (4,4,92,21), with half the outer radius.
           rLinea.Inflate(-4, -4); rLinea.Height -= 1;
           b = new LinearGradientBrush(rLinea, color3, color4, 270);
-          pevent.Graphics.FillPath(b, GetPath(rLinea, radio / 2));
+          using(GraphicsPath p = GetPath(rLinea, radio / 2))
+            pevent.Graphics.FillPath(b, p);
+          b.Dispose();
           // One pixel narrower, so the right edge of the 1-pixel outline stays inside the control.
           Rectangle rLinea2 = new Rectangle(0, 0, Width - 1, Height);
           GraphicsPath path = GetPath(rLinea2, radio - 2);
           pevent.Graphics.DrawPath(pLinea, path);
+          path.Dispose();
         } else {
           int radio = 8;
           Brush b = new SolidBrush(color4);
-          pevent.Graphics.FillPath(b, GetPath(rLinea, radio));
+          using(GraphicsPath p = GetPath(rLinea, radio))
+            pevent.Graphics.FillPath(b, p);
+          b.Dispose();
         }
         // The transform is reset before the image and text are drawn so that they stay upright
         // while pressed.
@@ -225,6 +241,8 @@ namespace SYVELIN.OtherControls {
                 InterpolationMode.HighQualityBicubic;
         pevent.Graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
         pevent.Graphics.DrawString(this.Text, this.Font, brush, rectText, format);
+        brush.Dispose();
+        format.Dispose();
       }
     }
 
@@ -334,9 +352,9 @@ namespace SYVELIN.OtherControls {
 
         path.AddArc(x, y, radio, radio, 180, 90);
         path.AddArc(x + width - radio, y, radio, radio, 270, 90);
-        path.AddLine(width, radio, width, height - radio);
-        path.AddLine(width, height, x, height);
-        path.AddLine(x, height - radio, x, radio);
+        path.AddLine(x + width, y + radio, x + width, y + height - radio);
+        path.AddLine(x + width, y + height, x, y + height);
+        path.AddLine(x, y + height - radio, x, y + radio);
         path.CloseFigure();
       } else
         path.AddRectangle(rec);
@@ -360,7 +378,7 @@ namespace SYVELIN.OtherControls {
 
         path.AddArc(x, y, diametro, diametro, 180, 90);
         path.AddArc(x + width - diametro, y, diametro, diametro, 270, 90);
-        path.AddLine(width, radio, x, radio);
+        path.AddLine(x + width, y + radio, x, y + radio);
         path.CloseFigure();
       } else
         path.AddRectangle(rec);
