@@ -1,0 +1,18 @@
+using System.Threading;
+using Xunit.Runner.InProc.SystemConsole;
+
+namespace SYVELIN.Tests
+{
+    // The xunit console runner, as xunit would generate it, then a short wait before returning: the
+    // runner leaves a thread-pool check of leftover threads starting behind it, and Mono can abort
+    // while shutting down if that check is still starting its timer.
+    static class Program
+    {
+        static int Main(string[] args)
+        {
+            int result = ConsoleRunner.Run(args).GetAwaiter().GetResult();
+            Thread.Sleep(500);
+            return result;
+        }
+    }
+}
