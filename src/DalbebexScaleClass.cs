@@ -10,7 +10,7 @@ namespace SYVELIN
     /// Each entry is written as XML through its public read/write properties; the static path and
     /// list are not part of it.
     /// </summary>
-    public class DalbebexScaleClass : System.Xml.Serialization.XmlSerializer
+    public class DalbebexScaleClass : XmlSerializer
     {
 
         static string path = Application.StartupPath + "\\config.xml";
@@ -130,13 +130,13 @@ namespace SYVELIN
 
         public static void Guardar()
         {
-            if (!System.IO.Directory.Exists(Path.GetDirectoryName(path)))
+            if (!Directory.Exists(Path.GetDirectoryName(path)))
             {
-                System.IO.Directory.CreateDirectory(Path.GetDirectoryName(path));
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
                 
             }
             
-            XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<DalbebexScaleClass>));
+            XmlSerializer serializer = new XmlSerializer(typeof(List<DalbebexScaleClass>));
 
             // StreamWriter truncates the file, so each save replaces the whole list on disk.
             TextWriter writer = new StreamWriter(path);
@@ -147,12 +147,12 @@ namespace SYVELIN
         public static void Cargar()
         {
             // With no saved file, loading starts from an empty list rather than failing.
-            if (!System.IO.File.Exists(path))
+            if (!File.Exists(path))
             {
                 lstScales = new List<DalbebexScaleClass>();
                 return;
             }
-            XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<DalbebexScaleClass>));
+            XmlSerializer serializer = new XmlSerializer(typeof(List<DalbebexScaleClass>));
 
             TextReader reader = new StreamReader(path);
             // The reader is closed even when the file cannot be read, so it is not left locked.
